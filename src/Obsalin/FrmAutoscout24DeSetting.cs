@@ -5,7 +5,6 @@ namespace Obsalin
     using System.Linq;
     using System.Windows.Forms;
     using Sunny.UI;
-    using Z.ExtensionMethods;
 
     public partial class FrmAutoscout24DeSetting : UIEditForm
     {

@@ -169,7 +169,7 @@ namespace Obsalin
             LblOptions.Text = CurrentTranslate.Options;
             IsSaveOnlyHasPhone.Text = CurrentTranslate.IsSaveOnlyHasPhone;
             LblInterval.Text = CurrentTranslate.Interval;
-            LblIntervalList.Text = CurrentTranslate.GetDetail;
+            LblIntervalList.Text = CurrentTranslate.GetList;
             LblIntervalNextPage.Text = CurrentTranslate.NextPage;
             LblIntervalDetail.Text = CurrentTranslate.GetDetail;
             LblSecond1.Text = CurrentTranslate.Seconds;

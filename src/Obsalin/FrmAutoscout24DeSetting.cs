@@ -95,27 +95,27 @@ namespace Obsalin
                 Session.Cfg.PhoneFormat = PhoneFormat.Text;
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
                 num = 2;
-                if (IntervalListMin.Text == "")
+                if (!int.TryParse(IntervalListMin.Text, out _))
                 {
                     IntervalListMin.Text = "2";
                 }
-                if (IntervalListMax.Text == "")
+                if (!int.TryParse(IntervalListMax.Text, out _))
                 {
                     IntervalListMax.Text = "3";
                 }
-                if (IntervalNextPageMin.Text == "")
+                if (!int.TryParse(IntervalNextPageMin.Text, out _))
                 {
                     IntervalNextPageMin.Text = "2";
                 }
-                if (IntervalNextPageMax.Text == "")
+                if (!int.TryParse(IntervalNextPageMax.Text, out _))
                 {
                     IntervalNextPageMax.Text = "3";
                 }
-                if (IntervalDetailMin.Text == "")
+                if (!int.TryParse(IntervalDetailMin.Text, out _))
                 {
                     IntervalDetailMin.Text = "2";
                 }
-                if (IntervalDetailMax.Text == "")
+                if (!int.TryParse(IntervalDetailMax.Text, out _))
                 {
                     IntervalDetailMax.Text = "3";
                 }

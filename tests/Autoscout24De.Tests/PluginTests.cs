@@ -61,16 +61,18 @@ namespace Autoscout24De.Tests
 		[Fact]
 		public void SettingOkWritesFieldsIntoCfg()
 		{
-			AppSession session = new AppSession("AS", "AS", new AppSettings { IntervalListMin = 7, IntervalDetailMax = 9 });
+			AppSession session = new AppSession("AS", "AS", new AppSettings { IntervalListMin = 7, IntervalNextPageMin = 5, IntervalDetailMax = 9 });
 			FrmAutoscout24DeSetting form = new FrmAutoscout24DeSetting(session);
 			form.Show();
 			Field<TextBox>(form, "IntervalListMin").Text = "";
+			Field<TextBox>(form, "IntervalNextPageMin").Text = "x";
 			Field<TextBox>(form, "IntervalDetailMax").Text = "";
 			Field<TextBox>(form, "FilterUrls").Text = "/angebote/1|/angebote/2|";
 			Field<ComboBox>(form, "PhoneFormat").SelectedIndex = 2;
 			Field<TextBox>(form, "FilterPhoneInitial").Text = "17";
 			Field<Button>(form, "btnOK").PerformClick();
 			Assert.Equal(2, session.Cfg.IntervalListMin);
+			Assert.Equal(2, session.Cfg.IntervalNextPageMin);
 			Assert.Equal(3, session.Cfg.IntervalDetailMax);
 			Assert.Equal("/angebote/1|/angebote/2", session.Cfg.FilterUrls);
 			Assert.Equal("National [0]", session.Cfg.PhoneFormat);

@@ -65,6 +65,7 @@ namespace Obsalin
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
             btnOK.Click += btnOK_Click;
             Load += FrmInstagramSetting_Load;
+            FormClosed += FrmInstagramSetting_FormClosed;
             ClientSize = new System.Drawing.Size(480, 470);
             Controls.Add(Tab1);
         }

@@ -10,6 +10,7 @@ namespace Obsalin
     {
         private AppSession Session;
         private bool SdhInit;
+        private AppSettings CfgAtLoad;
         #region Component
         private System.ComponentModel.IContainer components = null;
         private Sunny.UI.UITabControl Tab1;
@@ -71,9 +72,19 @@ namespace Obsalin
 
         private void FrmInstagramSetting_Load(object sender, EventArgs e)
         {
+            CfgAtLoad = new AppSettings { PhoneFormat = Session.Cfg.PhoneFormat, FilterPhoneInitial = Session.Cfg.FilterPhoneInitial, IsSaveOnlyHasPhone = Session.Cfg.IsSaveOnlyHasPhone };
             SetCfg(Session.Cfg);
             SdhInit = true;
             SetFilterPhoneInitial();
+        }
+
+        // Puts back what the change handlers wrote into Session.Cfg when OK didn't close the form.
+        private void FrmInstagramSetting_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK) return;
+            Session.Cfg.PhoneFormat = CfgAtLoad.PhoneFormat;
+            Session.Cfg.FilterPhoneInitial = CfgAtLoad.FilterPhoneInitial;
+            Session.Cfg.IsSaveOnlyHasPhone = CfgAtLoad.IsSaveOnlyHasPhone;
         }
 
         private void BtnReset_Click(object sender, EventArgs e)

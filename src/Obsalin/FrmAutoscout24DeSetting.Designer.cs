@@ -64,8 +64,8 @@ namespace Obsalin
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
             btnOK.Click += btnOK_Click;
-            Load += FrmInstagramSetting_Load;
-            FormClosed += FrmInstagramSetting_FormClosed;
+            Load += FrmAutoscout24DeSetting_Load;
+            FormClosed += FrmAutoscout24DeSetting_FormClosed;
             ClientSize = new System.Drawing.Size(480, 470);
             Controls.Add(Tab1);
         }

@@ -70,7 +70,7 @@ namespace Obsalin
             if (SdhInit) SetFilterPhoneInitial();
         }
 
-        private void FrmInstagramSetting_Load(object sender, EventArgs e)
+        private void FrmAutoscout24DeSetting_Load(object sender, EventArgs e)
         {
             CfgAtLoad = new AppSettings { PhoneFormat = Session.Cfg.PhoneFormat, FilterPhoneInitial = Session.Cfg.FilterPhoneInitial, IsSaveOnlyHasPhone = Session.Cfg.IsSaveOnlyHasPhone };
             SetCfg(Session.Cfg);
@@ -79,7 +79,7 @@ namespace Obsalin
         }
 
         // Puts back what the change handlers wrote into Session.Cfg when OK didn't close the form.
-        private void FrmInstagramSetting_FormClosed(object sender, FormClosedEventArgs e)
+        private void FrmAutoscout24DeSetting_FormClosed(object sender, FormClosedEventArgs e)
         {
             if (DialogResult == DialogResult.OK) return;
             Session.Cfg.PhoneFormat = CfgAtLoad.PhoneFormat;

@@ -100,12 +100,12 @@ namespace Obsalin
 
         private void btnOK_Click(object sender, EventArgs e)
         {
-            int num = 0;
+            int step = 0;
             try
             {
                 Session.Cfg.PhoneFormat = PhoneFormat.Text;
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
-                num = 2;
+                step = 2;
                 if (!int.TryParse(IntervalListMin.Text, out _))
                 {
                     IntervalListMin.Text = "2";
@@ -135,7 +135,7 @@ namespace Obsalin
                     FilterUrls.Text = StringHelper.Left(FilterUrls.Text, FilterUrls.Text.Length - 1);
                 }
 
-                num = 3;
+                step = 3;
                 Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
                 Session.Cfg.IntervalListMin = Convert.ToInt32(IntervalListMin.Text);
                 Session.Cfg.IntervalListMax = Convert.ToInt32(IntervalListMax.Text);
@@ -148,7 +148,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug(string.Format("Optimize.Autoscout24De.FrmSetting|btnOK_Click|Error: {0} - {1}", num, ex.Message));
+                App.Debug(string.Format("Optimize.Autoscout24De.FrmSetting|btnOK_Click|Error: {0} - {1}", step, ex.Message));
             }
         }
 

@@ -89,8 +89,7 @@ namespace Obsalin
 
         private void BtnReset_Click(object sender, EventArgs e)
         {
-            AppSettings cfg = new AppSettings();
-            SetCfg(cfg);
+            SetCfg(new AppSettings());
         }
 
         private void IsSaveOnlyHasPhone_CheckedChanged(object sender, EventArgs e)
@@ -202,15 +201,14 @@ namespace Obsalin
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
                 if (!string.IsNullOrEmpty(PhoneFormat.Text) && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
                 {
-                    string rxText = PhoneFormat.Text;
-                    string FilterMask = StringHelper.GetBetween(rxText, "[", "]");
+                    string FilterMask = StringHelper.GetBetween(PhoneFormat.Text, "[", "]");
                     if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
                         string[] ArrValue = FilterPhoneInitial.Text.Split("|".ToArray(), StringSplitOptions.None);
                         List<string> ListValues = new List<string>();
                         foreach (string val in ArrValue)
                         {
-                            ListValues.Add(FilterMask + val + "");
+                            ListValues.Add(FilterMask + val);
                         }
                         FilterValues = string.Join("", ListValues);
                     }
